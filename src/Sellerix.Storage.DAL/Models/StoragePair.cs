@@ -1,0 +1,7 @@
+namespace Sellerix.Storage.DAL.Models
+{
+    public class StoragePair
+    {
+        public long Id { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Sellerix.Storage.DAL.Models
+{
+    public class StorageVersion
+    {
+        public long Id { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Sellerix.Storage.DAL.Repository.Base
+{
+    public interface IStorageRepository
+    {
+    }
+}
