@@ -16,7 +16,7 @@ namespace Sellerix.Storage.DAL.Repository.NpgsqlEF.Tracked
 
         public StorageChangeProperties(StorageChangeProperties changeProperties)
         {
-            AddedStorageVersionManager = changeProperties.AddedStorageVersionManager ?? null;
+            AddedStorageVersionManager = changeProperties.AddedStorageVersionManager;
 
             AddedStoragePairs = changeProperties.AddedStoragePairs != null ? new List<StoragePair>(changeProperties.AddedStoragePairs) : null;
         }

@@ -24,7 +24,6 @@ namespace Sellerix.Storage.DAL.Repository.NpgsqlEF.Tracked
         /// </summary>
         public TrackedRepositoryLibrary()
         {
-            return;
         }
         /// <summary>
         /// Конструктор
@@ -33,7 +32,6 @@ namespace Sellerix.Storage.DAL.Repository.NpgsqlEF.Tracked
         public TrackedRepositoryLibrary(TrackedNpgsqlEFContext context)
             : base(context)
         {
-            return;
         }
 
         /// <summary>
